@@ -1,0 +1,23 @@
+using TMPro;
+using UnityEngine;
+
+public class AnswerListQuizTypeView : View
+{
+    [SerializeField]
+    GameObject answerListObject;
+    [SerializeField]
+    GameObject answerListScrollPanel;
+
+    public void InstantiateAnswerListItem(string question, string answer)
+    {
+        // SetParent keeps world position by default, so the item may need a layout group to place
+        // it.
+        GameObject answerListItem = Instantiate(answerListObject, new Vector3(0, 0, 0), Quaternion.identity);
+        answerListItem.transform.SetParent(answerListScrollPanel.transform);
+
+        //0 = question 1 = answer
+        TMP_Text[] tMP_Texts = answerListItem.GetComponentsInChildren<TMP_Text>();
+        tMP_Texts[0].text = question;
+        tMP_Texts[1].text = answer;
+    }
+}
