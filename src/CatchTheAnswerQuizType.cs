@@ -155,6 +155,11 @@ public class CatchTheAnswerQuizType : QuizType
 
             quizManager.score += 1;
 
+            if (quizManager.learningMode is FixMistakesLearningMode)
+            {
+                quizManager.RemoveMistakeFromList();
+            }
+
             NewQuestion();
 
             return true;

@@ -158,9 +158,8 @@ public class DataManager : MonoBehaviour
                 }
                 if (quizConfigInformation.Length > 3)
                 {
-                    // The tag value is taken after splitting on ';', so this split can only
-                    // produce one tag name.
-                    string[] tagStringList = quizConfigInformation[3].Split(objectDelimiter);
+                    // Tag names within the value are split by '|'.
+                    string[] tagStringList = quizConfigInformation[3].Split(arrayItemDelimeter);
                     tempQuiz.tags = new Tag[tagStringList.Length];
                     for (int i = 0; i < tagStringList.Length; i++)
                     {
@@ -212,7 +211,7 @@ public class DataManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Parses each non-blank line as "questions;answers;unused;(x,y);margin" with '|' between
+    /// Parses each non-blank line as "questions;answers;image;(x,y);margin" with '|' between
     /// alternatives, and returns null if the file is missing.
     /// </summary>
     private List<Question> AddQuestionsFromTextFile(string filepath, string folderPath)
@@ -244,7 +243,16 @@ public class DataManager : MonoBehaviour
                         question.answers[j] = answerString.Split(arrayItemDelimeter)[j].Trim();
                     }
                 }
-                // The third field is skipped, and the location needs at least four fields.
+                // The third field names the question's image file in the quiz folder.
+                if (lines[i].Split(objectDelimiter).Length >= 3 && lines[i].Split(objectDelimiter)[2].Trim() != "")
+                {
+                    Texture2D texture = new Texture2D(2, 2);
+                    if (texture.LoadImage(File.ReadAllBytes(Path.Combine(folderPath, lines[i].Split(objectDelimiter)[2].Trim()))))
+                    {
+                        question.questionImage = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+                    }
+                }
+                // The location needs at least four fields.
                 if (lines[i].Split(objectDelimiter).Length >= 4)
                 {
                     question.answerLocation = StringToVector2(lines[i].Split(objectDelimiter)[3]);

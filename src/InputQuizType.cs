@@ -98,7 +98,7 @@ public class InputQuizType : QuizType
             // A question with an image is always answered by pointing, never by typing.
             if (quizManager.currentQuiz.questions[quizManager.currentQuestionID].questionImage != null)
             {
-                QuizQuestion question = quizManager.currentQuiz.questions[quizManager.currentQuestionID];
+                Question question = quizManager.currentQuiz.questions[quizManager.currentQuestionID];
                 isImagePointer = true;
             }
             else

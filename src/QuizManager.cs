@@ -26,7 +26,7 @@ public class QuizManager : MonoBehaviour
     public int score { get; set; }
 
     /// <summary>
-    /// The PlayerPrefs keys start with currentQuiz's ToString, not with the quiz name.
+    /// The PlayerPrefs keys start with the quiz name, so each quiz keeps its own mistakes.
     /// </summary>
     private string mistakeIDCountText = "mistakeIDs_count";
     private string mistakeIDText = "mistakeIDs_";
@@ -99,17 +99,20 @@ public class QuizManager : MonoBehaviour
     {
         // The stored count and the next index key are written before the in-memory list grows, so
         // index mistakeIDs.Count is the new slot.
-        PlayerPrefs.SetInt(currentQuiz + mistakeIDCountText, PlayerPrefs.GetInt(currentQuiz + mistakeIDCountText) + 1);
-        PlayerPrefs.SetInt(currentQuiz + mistakeIDText + mistakeIDs.Count, currentQuestionID);
+        PlayerPrefs.SetInt(currentQuizName + mistakeIDCountText, PlayerPrefs.GetInt(currentQuizName + mistakeIDCountText) + 1);
+        PlayerPrefs.SetInt(currentQuizName + mistakeIDText + mistakeIDs.Count, currentQuestionID);
         mistakeIDs.Add(currentQuestionID);
     }
 
     public void RemoveMistakeFromList()
     {
-        // Only the first match is removed from memory, while the stored count drops by one and the
-        // stored index keys are not rewritten.
+        // Only the first match is removed from memory, and what is left of the list is stored.
         mistakeIDs.Remove(currentQuestionID);
-        PlayerPrefs.SetInt(currentQuiz + mistakeIDCountText, PlayerPrefs.GetInt(currentQuiz + mistakeIDCountText) - 1);
+        PlayerPrefs.SetInt(currentQuizName + mistakeIDCountText, mistakeIDs.Count);
+        for (int i = 0; i < mistakeIDs.Count; i++)
+        {
+            PlayerPrefs.SetInt(currentQuizName + mistakeIDText + i, mistakeIDs[i]);
+        }
     }
 
     /// <summary>
@@ -119,9 +122,9 @@ public class QuizManager : MonoBehaviour
     public void GetMistakes()
     {
         mistakeIDs.Clear();
-        for (int i = 0; i < PlayerPrefs.GetInt(currentQuiz + mistakeIDCountText); i++)
+        for (int i = 0; i < PlayerPrefs.GetInt(currentQuizName + mistakeIDCountText); i++)
         {
-            mistakeIDs.Add(PlayerPrefs.GetInt(currentQuiz + mistakeIDText + i));
+            mistakeIDs.Add(PlayerPrefs.GetInt(currentQuizName + mistakeIDText + i));
         }
     }  
 

@@ -92,9 +92,10 @@ public class TrueOrFalseQuizType : QuizType
         }
         else
         {
-            // May pick the current question itself or another with the same first answer, so a
-            // statement marked false can still read as true.
+            // May pick the current question itself or another with the same answer, so the
+            // statement is judged by the answer it shows.
             potentialAnswer =  quizManager.currentQuiz.questions[Random.Range(0, quizManager.currentQuiz.questions.Count)].answers[0];
+            questionIsCorrect = System.Array.IndexOf(quizManager.currentQuiz.questions[quizManager.currentQuestionID].answers, potentialAnswer) >= 0;
         }
 
         ((TrueOrFalseQuizTypeView)view).UpdateInputQuestion("The answer to: " 
@@ -163,6 +164,11 @@ public class TrueOrFalseQuizType : QuizType
                 quizManager.currentQuiz.questions[quizManager.currentQuestionID].answerLocation);
 
             quizManager.score++;
+
+            if (quizManager.learningMode is FixMistakesLearningMode)
+            {
+                quizManager.RemoveMistakeFromList();
+            }
             return true;
         }
 

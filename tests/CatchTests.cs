@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using Xunit;
+
+public class CatchTests
+{
+    private static readonly Dictionary<string, string> answers = new Dictionary<string, string> { { "France", "Paris" }, { "Norway", "Oslo" } };
+
+    private static string CatchRight(Play play)
+    {
+        string answer = answers[play.Question];
+        return play.Catch(text => text == answer);
+    }
+
+    private static string CatchWrong(Play play)
+    {
+        string answer = answers[play.Question];
+        return play.Catch(text => text != answer);
+    }
+
+    [Fact]
+    public void CatchingInPractice()
+    {
+        using Play play = new Play("Capitals/Capitals.questions", "France;Paris\nNorway;Oslo\n");
+        Assert.Contains("image Border (0, 0) clear\nplayer (0, -400)\n", play.Open("Capitals", "CatchTheAnswerQuizType", "PracticeLearningMode"));
+        Assert.Contains("image Border (0, 0) green\n", CatchRight(play));
+        Assert.Contains("Score: 1\nHighscore: 1\n", play.screen);
+        Assert.Contains("Score: 2\nHighscore: 2\n", CatchRight(play));
+        Assert.Contains("image Border (0, 0) red\n", CatchWrong(play));
+        Assert.Contains("Score: 0\nHighscore: 2\n", play.screen);
+    }
+
+    [Fact]
+    public void RightAnswerFallingPastQueuesNewAnswers()
+    {
+        using Play play = new Play("Capitals/Capitals.questions", "France;Paris\n");
+        play.Open("Capitals", "CatchTheAnswerQuizType", "PracticeLearningMode");
+        Assert.Contains("falling Paris", play.Catch(text => false, 1600));
+        Assert.Contains("image Border (0, 0) clear\n", play.screen);
+    }
+
+    [Fact]
+    public void TestModeEndsAfterTheLastQuestion()
+    {
+        using Play play = new Play("Capitals/Capitals.questions", "France;Paris\nNorway;Oslo\n");
+        Assert.Contains("France\n", play.Open("Capitals", "CatchTheAnswerQuizType", "TestLearningMode"));
+        Assert.Contains("image Border (0, 0) red\n", CatchWrong(play));
+        Assert.Contains("image Border (0, 0) green\n", CatchRight(play));
+        Assert.Contains("Norway\n", play.screen);
+        Assert.Equal("== QuizCompletedView\nTest Finished\nYou got 1 out of 2 correct.\n[Quizzes]\n[Back]\n", CatchRight(play));
+    }
+}
