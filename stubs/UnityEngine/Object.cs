@@ -14,9 +14,9 @@ namespace UnityEngine
     }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public class Header : Attribute
+    public class HeaderAttribute : Attribute
     {
-        public Header(string header)
+        public HeaderAttribute(string header)
         {
         }
     }

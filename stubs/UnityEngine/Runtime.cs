@@ -10,7 +10,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string streamingAssetsPath { get; set; } = "StreamingAssets";
-        public static string persistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QuizGame");
+        public static string persistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "QuizGame");
         public static bool quitRequested { get; internal set; }
 
         public static void Quit()
