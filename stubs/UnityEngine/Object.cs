@@ -39,7 +39,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
+            GameObject source = original as GameObject;
             Dictionary<object, object> map = new Dictionary<object, object>();
             GameObject copy = Copy(source, map);
             foreach (KeyValuePair<object, object> pair in map.ToArray())
@@ -98,38 +98,24 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject gameObject)
+            GameObject gameObject = (GameObject)obj;
+            foreach (GameObject child in gameObject.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject))
             {
-                foreach (GameObject child in gameObject.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject))
-                {
-                    child.destroyed = true;
-                    child.components.ForEach(c => c.destroyed = true);
-                    Engine.objects.Remove(child);
-                }
-                gameObject.transform.SetParent(null);
+                child.destroyed = true;
+                child.components.ForEach(c => c.destroyed = true);
+                Engine.objects.Remove(child);
             }
-            else if (obj is Component component)
-            {
-                component.destroyed = true;
-                component.gameObject.components.Remove(component);
-            }
+            gameObject.transform.SetParent(null);
         }
 
         public static T FindAnyObjectByType<T>() where T : Object
         {
             foreach (GameObject gameObject in Engine.objects)
             {
-                if (gameObject.activeInHierarchy)
+                T component = gameObject.activeInHierarchy ? gameObject.GetComponent<T>() : null;
+                if (component)
                 {
-                    if (gameObject is T found)
-                    {
-                        return found;
-                    }
-                    T component = gameObject.GetComponent<T>();
-                    if (component)
-                    {
-                        return component;
-                    }
+                    return component;
                 }
             }
             return null;
