@@ -75,7 +75,7 @@ public class CatchTheAnswersQuizTypeView : View
         borderImage.gameObject.SetActive(true);
     }
 
-    public void InstantiateFallingAnswerObject(string answer, Vector3 position, bool spawnNewAnswersOnDestroy)
+    public void InstantiateFallingAnswerObject(string answer, Vector3 position, bool spawnNewAnswersOnDestroy, int questionID)
     {
         GameObject instantiatedFallingAnswerObject = Instantiate(fallingAnswerObject, Vector3.zero, Quaternion.identity);
         instantiatedFallingAnswerObject.GetComponent<AnswerObject>().answer = answer;
@@ -85,8 +85,8 @@ public class CatchTheAnswersQuizTypeView : View
         // Answer is set before SetText so the label shows it.
         instantiatedFallingAnswerObject.GetComponent<AnswerObject>().SetText();
         instantiatedFallingAnswerObject.GetComponent<AnswerObject>().spawnNewAnswersOnDestroy = spawnNewAnswersOnDestroy;
-        // Stamps the current question so each object keeps the question it was spawned for.
-        instantiatedFallingAnswerObject.GetComponent<AnswerObject>().questionID = quizManager.currentQuestionID;
+        // Stamps the question the answer was queued for, which may have been answered since.
+        instantiatedFallingAnswerObject.GetComponent<AnswerObject>().questionID = questionID;
     }
 
     public void ResetCatchTheAnswersUI()

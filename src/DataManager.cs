@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -90,7 +91,8 @@ public class DataManager : MonoBehaviour
     {
         string[] files = Directory.GetFiles(folder);
         // Unity .meta files are ignored, so a folder holding only them does not count as a quiz.
-        if (files.Where(name => !name.EndsWith(".meta")).Count() > 0 && !quizzes.ContainsKey(folder))
+        // Quiz keys are bare folder names, so a second quiz folder with the same name is skipped.
+        if (files.Where(name => !name.EndsWith(".meta")).Count() > 0 && !quizzes.ContainsKey(Path.GetFileName(folder)))
         {
             MakeQuiz(folder, files);
         }
@@ -131,10 +133,11 @@ public class DataManager : MonoBehaviour
             if (file.EndsWith(".ini"))
             {
                 //Open the file to read from.
-                StreamReader sr = new StreamReader(file);
+                using StreamReader sr = new StreamReader(file);
                 //first convert the text of the ini file to an array. Then make an array to information out of it.
                 string[] quizConfigArray = sr.ReadToEnd().Split('\n');
-                // Each ini line is "label;value"; lines without a ';' leave a null entry here.
+                // Each ini line is "label;value"; lines without a ';' leave a null entry here, which
+                // is read as an empty value.
                 string[] quizConfigInformation = new string[quizConfigArray.Length];
 
                 for (int i = 0; i < quizConfigArray.Length; i++)
@@ -154,12 +157,12 @@ public class DataManager : MonoBehaviour
                 }
                 if (quizConfigInformation.Length > 2)
                 {
-                    tempQuiz.copyFrom = quizConfigInformation[2].Trim();
+                    tempQuiz.copyFrom = (quizConfigInformation[2] ?? "").Trim();
                 }
                 if (quizConfigInformation.Length > 3)
                 {
                     // Tag names within the value are split by '|'.
-                    string[] tagStringList = quizConfigInformation[3].Split(arrayItemDelimeter);
+                    string[] tagStringList = (quizConfigInformation[3] ?? "").Split(arrayItemDelimeter);
                     tempQuiz.tags = new Tag[tagStringList.Length];
                     for (int i = 0; i < tagStringList.Length; i++)
                     {
@@ -220,7 +223,7 @@ public class DataManager : MonoBehaviour
 
         if(File.Exists(path))
         {
-            StreamReader reader = new StreamReader(path);
+            using StreamReader reader = new StreamReader(path);
 
             string[] lines = reader.ReadToEnd().Split('\n');
             //filter out empty lines / only lines with white space
@@ -259,7 +262,7 @@ public class DataManager : MonoBehaviour
                 }
                 if (lines[i].Split(objectDelimiter).Length >= 5)
                 {
-                    question.answerLocationMargin = float.Parse(lines[i].Split(objectDelimiter)[4]);
+                    question.answerLocationMargin = float.Parse(lines[i].Split(objectDelimiter)[4], CultureInfo.InvariantCulture);
                 }
                 quizQuestions.Add(question);
             }
@@ -282,10 +285,9 @@ public class DataManager : MonoBehaviour
         string[] vectorValues = stringToConvert.Split(',');
         if (vectorValues.Length == 2)
         {
-            // float.Parse uses the current culture, so the decimal separator depends on the device
-            // locale.
-            float x = float.Parse(vectorValues[0]);
-            float y = float.Parse(vectorValues[1]);
+            // Numbers are written with a period, whatever the device locale.
+            float x = float.Parse(vectorValues[0], CultureInfo.InvariantCulture);
+            float y = float.Parse(vectorValues[1], CultureInfo.InvariantCulture);
             return new Vector2(x, y);
         }
         else

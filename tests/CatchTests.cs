@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 public class CatchTests
@@ -36,6 +37,26 @@ public class CatchTests
         play.Open("Capitals", "CatchTheAnswerQuizType", "PracticeLearningMode");
         Assert.Contains("falling Paris", play.Catch(text => false, 1600));
         Assert.Contains("image Border (0, 0) clear\n", play.screen);
+    }
+
+    [Fact]
+    public void AnswersQueuedForAnAnsweredQuestionDoNotRefill()
+    {
+        using Play play = new Play("Capitals/Capitals.questions", "France;Paris\nNorway;Oslo\n");
+        play.Open("Capitals", "CatchTheAnswerQuizType", "TestLearningMode");
+        // Two more sets for France in the queue, as the right answer falling past queues one.
+        UnityEngine.Object.FindAnyObjectByType<CatchTheAnswerQuizType>().SpawnNewAnswers(true);
+        UnityEngine.Object.FindAnyObjectByType<CatchTheAnswerQuizType>().SpawnNewAnswers(true);
+        Assert.Contains("Norway\n", CatchRight(play));
+        CatchTheAnswersQuizTypeView view = UnityEngine.Object.FindAnyObjectByType<CatchTheAnswersQuizTypeView>();
+        HashSet<AnswerObject> refilling = new HashSet<AnswerObject>();
+        for (int i = 0; i < 30; i++)
+        {
+            play.Catch(text => false, 30);
+            refilling.UnionWith(view.fallingAnswerObjects.Select(o => o.GetComponent<AnswerObject>()).Where(a => a.spawnNewAnswersOnDestroy));
+        }
+        Assert.Contains(refilling, a => a.answer == "Paris");
+        Assert.All(refilling, a => Assert.Equal(a.answer == "Paris" ? 0 : 1, a.questionID));
     }
 
     [Fact]
