@@ -16,7 +16,7 @@ public class InputQuizType : QuizType
     /// </summary>
     public InputQuizType(UIManagerNew uIManager, QuizManager quizManager) : base(uIManager, quizManager)
     {
-        view = (View)uiManager.GetView<InputQuizTypeView>();
+        view = uiManager.GetView<InputQuizTypeView>();
     }
 
     void Awake()
@@ -28,7 +28,7 @@ public class InputQuizType : QuizType
     public override void Initialize()
     {
         base.Initialize();
-        view = (View)uiManager.GetView<InputQuizTypeView>();
+        view = uiManager.GetView<InputQuizTypeView>();
     }
 
     //Initializes going through the questions in the selected quizData

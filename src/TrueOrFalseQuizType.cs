@@ -10,7 +10,7 @@ public class TrueOrFalseQuizType : QuizType
 
     public TrueOrFalseQuizType(UIManagerNew uIManager, QuizManager quizManager) : base(uIManager, quizManager)
     {
-        view = (View)uiManager.GetView<TrueOrFalseQuizTypeView>();
+        view = uiManager.GetView<TrueOrFalseQuizTypeView>();
         questionIsCorrect = false;
     }
 
@@ -24,7 +24,7 @@ public class TrueOrFalseQuizType : QuizType
     {
         base.Initialize();
         questionIsCorrect = false;
-        view = (View)uiManager.GetView<TrueOrFalseQuizTypeView>();
+        view = uiManager.GetView<TrueOrFalseQuizTypeView>();
     }
 
     //Initializes going through the questions in the selected quizData

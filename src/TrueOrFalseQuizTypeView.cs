@@ -63,7 +63,7 @@ public class TrueOrFalseQuizTypeView : View
         // Shows the enum name as is, so renaming a Correctness member changes the text learners
         // see.
         correctnessText.text = correctness.ToString();
-        answerText.text = answerString + answer.ToString();
+        answerText.text = answerString + answer;
         correctAnswerText.text = correctAnswerString + correctAnswer;
         answerObject.SetActive(true);     
     }
