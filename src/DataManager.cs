@@ -219,11 +219,9 @@ public class DataManager : MonoBehaviour
     /// </summary>
     private List<Question> AddQuestionsFromTextFile(string filepath, string folderPath)
     {
-        string path = filepath;
-
-        if(File.Exists(path))
+        if(File.Exists(filepath))
         {
-            using StreamReader reader = new StreamReader(path);
+            using StreamReader reader = new StreamReader(filepath);
 
             string[] lines = reader.ReadToEnd().Split('\n');
             //filter out empty lines / only lines with white space
@@ -305,7 +303,7 @@ public class DataManager : MonoBehaviour
     {
         if (clearArray == true)
         {
-            return (questions); 
+            return questions;
         }
         List<Question> quizQuestions = quiz.questions;
         quizQuestions.AddRange(questions);

@@ -98,7 +98,6 @@ public class InputQuizType : QuizType
             // A question with an image is always answered by pointing, never by typing.
             if (quizManager.currentQuiz.questions[quizManager.currentQuestionID].questionImage != null)
             {
-                Question question = quizManager.currentQuiz.questions[quizManager.currentQuestionID];
                 isImagePointer = true;
             }
             else

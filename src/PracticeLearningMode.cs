@@ -22,9 +22,8 @@ public class PracticeLearningMode : LearningMode
     /// </summary>
     public override int UpdateHighscore(string quizName, QuizType quiztype, int highscore = 0)
     {
-        int quizHighscore = highscore;
-        //if quizhighscore is higher then the current playerprefs highscore data
-        if (quizHighscore > PlayerPrefs.GetInt(quizName + quiztype + "highscore"))
+        //if highscore is higher then the current playerprefs highscore data
+        if (highscore > PlayerPrefs.GetInt(quizName + quiztype + "highscore"))
         {
             //set the highscore.
             PlayerPrefs.SetInt(quizName + quiztype + "highscore", highscore);
