@@ -16,8 +16,8 @@ public class AnswerListQuizTypeView : View
         answerListItem.transform.SetParent(answerListScrollPanel.transform);
 
         //0 = question 1 = answer
-        TMP_Text[] tMP_Texts = answerListItem.GetComponentsInChildren<TMP_Text>();
-        tMP_Texts[0].text = question;
-        tMP_Texts[1].text = answer;
+        TMP_Text[] texts = answerListItem.GetComponentsInChildren<TMP_Text>();
+        texts[0].text = question;
+        texts[1].text = answer;
     }
 }

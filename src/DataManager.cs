@@ -100,21 +100,21 @@ public class DataManager : MonoBehaviour
         if(Directory.GetDirectories(folder).Length > 0)
         {
             // The last path segment is the folder's name, which is also its key.
-            string s = folder.Split(Path.DirectorySeparatorChar)[folder.Split(Path.DirectorySeparatorChar).Length - 1];
-            Folder fold = new Folder();
-            fold.name = s;
+            string folderName = folder.Split(Path.DirectorySeparatorChar)[folder.Split(Path.DirectorySeparatorChar).Length - 1];
+            Folder newFolder = new Folder();
+            newFolder.name = folderName;
             // The parent is linked only if it was registered first, and the recursion below
             // registers it before its children.
             if(folders.ContainsKey(folder.Split(Path.DirectorySeparatorChar)[folder.Split(Path.DirectorySeparatorChar).Length-2]))
             {
-                fold.parentFolder = folders[folder.Split(Path.DirectorySeparatorChar)[folder.Split(Path.DirectorySeparatorChar).Length - 2]];
+                newFolder.parentFolder = folders[folder.Split(Path.DirectorySeparatorChar)[folder.Split(Path.DirectorySeparatorChar).Length - 2]];
             }
             // Keys are bare folder names, so two folders with the same name in different branches
             // throw on Add.
-            folders.Add(fold.name, fold);
-            foreach (string fol in GetDirectories(folder))
+            folders.Add(newFolder.name, newFolder);
+            foreach (string subfolder in GetDirectories(folder))
             {
-                CheckFolder(fol);
+                CheckFolder(subfolder);
             }
         }
     }
@@ -183,15 +183,15 @@ public class DataManager : MonoBehaviour
                 }
             }
         }
-        string[] s = folder.Split(Path.DirectorySeparatorChar);
+        string[] pathParts = folder.Split(Path.DirectorySeparatorChar);
         // A quiz directly under Quizzes has no parent; any other quiz needs its parent Folder to
         // be registered already.
-        if (s[s.Length-2] != "Quizzes")
+        if (pathParts[pathParts.Length-2] != "Quizzes")
         {
-            tempQuiz.parentFolder = folders[s[s.Length-2]];
+            tempQuiz.parentFolder = folders[pathParts[pathParts.Length-2]];
         }
         
-        quizzes.Add(s[s.Length - 1], tempQuiz);
+        quizzes.Add(pathParts[pathParts.Length - 1], tempQuiz);
     }
 
     /// <summary>

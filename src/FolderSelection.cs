@@ -6,7 +6,7 @@ using UnityEngine;
 public class FolderSelection : MonoBehaviour
 {
     QuizManager quizManager;
-    public Folder folderName { get; set; }
+    public Folder folder { get; set; }
 
     void Awake()
     {
@@ -15,6 +15,6 @@ public class FolderSelection : MonoBehaviour
 
     public void SelectFolder()
     {
-        quizManager.SelectFolder(folderName);
+        quizManager.SelectFolder(folder);
     }
 }

@@ -15,8 +15,8 @@ public class QuizSelectionView : View
     [SerializeField] TMP_InputField searchBar;
     [SerializeField] GameObject returnToParentFolderButton;
 
-    private QuizSelection[] quiznames;
-    private FolderSelection[] folderNames;
+    private QuizSelection[] quizSelections;
+    private FolderSelection[] folderSelections;
     private DataManager dataManager;
 
     public override void Awake()
@@ -30,10 +30,10 @@ public class QuizSelectionView : View
         // Folders are made before quiz buttons, and each array is read right after its own step,
         // so both cover every child made here.
         MakeFolders();
-        folderNames = contentSelectorPanel.GetComponentsInChildren<FolderSelection>();
+        folderSelections = contentSelectorPanel.GetComponentsInChildren<FolderSelection>();
 
         MakeContentButtons();
-        quiznames = contentSelectorPanel.GetComponentsInChildren<QuizSelection>();
+        quizSelections = contentSelectorPanel.GetComponentsInChildren<QuizSelection>();
 
         // Runs after both arrays are filled, since it indexes both and would fail on null arrays.
         UpdateVisibleButtons();
@@ -78,7 +78,7 @@ public class QuizSelectionView : View
 
         // Stores the Folder itself, and its name is later used as the key back into
         // dataManager.folders.
-        folder.GetComponentInChildren<FolderSelection>().folderName = dataManager.folders[name];
+        folder.GetComponentInChildren<FolderSelection>().folder = dataManager.folders[name];
         folder.GetComponentInChildren<TMP_Text>().text = name;
     }
 
@@ -90,35 +90,35 @@ public class QuizSelectionView : View
     {
         if(searchBar.text.Length == 0)
         {
-            for(int i = 0; i < quiznames.Length; i++)
+            for(int i = 0; i < quizSelections.Length; i++)
             {
-                if(dataManager.quizzes[quiznames[i].quizName].parentFolder == quizManager.currentFolder) quiznames[i].gameObject.SetActive(true);
-                else quiznames[i].gameObject.SetActive(false);
+                if(dataManager.quizzes[quizSelections[i].quizName].parentFolder == quizManager.currentFolder) quizSelections[i].gameObject.SetActive(true);
+                else quizSelections[i].gameObject.SetActive(false);
             }
-            for (int i = 0; i < folderNames.Length; i++)
+            for (int i = 0; i < folderSelections.Length; i++)
             {
-                if (dataManager.folders[folderNames[i].folderName.name].parentFolder != quizManager.currentFolder) folderNames[i].gameObject.SetActive(false);
-                else folderNames[i].gameObject.SetActive(true);
+                if (dataManager.folders[folderSelections[i].folder.name].parentFolder != quizManager.currentFolder) folderSelections[i].gameObject.SetActive(false);
+                else folderSelections[i].gameObject.SetActive(true);
             }
         }
 
         if(searchBar.text.Length > 0)
         {
-            for (int i = 0; i < quiznames.Length; i++)
+            for (int i = 0; i < quizSelections.Length; i++)
             {
-                quiznames[i].gameObject.SetActive(true);
+                quizSelections[i].gameObject.SetActive(true);
             }
-            for (int i = 0; i < folderNames.Length; i++)
+            for (int i = 0; i < folderSelections.Length; i++)
             {
-                folderNames[i].gameObject.SetActive(false);
+                folderSelections[i].gameObject.SetActive(false);
             }
             // Case-insensitive prefix match, one character at a time: "fr" keeps "French 1" and
             // hides "Dutch" and any name shorter than the text.
             for (int i = 0; i < searchBar.text.Length; i++)
             {
-                for (int j = 0; j < quiznames.Length; j++)
+                for (int j = 0; j < quizSelections.Length; j++)
                 {
-                    if (i >= quiznames[j].quizName.Length || searchBar.text[i].ToString().ToLower() != quiznames[j].quizName[i].ToString().ToLower()) quiznames[j].gameObject.SetActive(false);
+                    if (i >= quizSelections[j].quizName.Length || searchBar.text[i].ToString().ToLower() != quizSelections[j].quizName[i].ToString().ToLower()) quizSelections[j].gameObject.SetActive(false);
                 }
             }
         }
